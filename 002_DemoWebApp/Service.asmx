@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/Service.asmx.cs" Class="DemoWebApp.WebService1" %>
