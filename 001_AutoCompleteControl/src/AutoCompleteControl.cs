@@ -37,7 +37,7 @@ namespace AutoCompleteControl
         private readonly AjaxControlToolkit.TextBoxWatermarkExtender keyWordTextBox_TextBoxWatermarkExtender = new AjaxControlToolkit.TextBoxWatermarkExtender();
         private readonly AjaxControlToolkit.AutoCompleteExtender keyWordTextBox_AutoCompleteExtender = new AjaxControlToolkit.AutoCompleteExtender();
         private readonly Panel addExtraItemPanel = new Panel();
-        private readonly Label addTxtLabel = new Label();
+        private readonly Label addTxtLabel = new Label { Text = "press Enter now to add" };
         private readonly Button postBackButton = new Button();
         private readonly Button revPostBackButton = new Button();
         private readonly Literal keyboardLiteral = new Literal();
