@@ -88,12 +88,8 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
     function onKeyDown(e) {
         var textBox = el(textBoxId);
         if (e.keyCode === 13) {
-            // Enter never submits the form. When the list had a word chosen, the extender has
-            // picked it and emptied the textbox already.
+            // Enter never submits the form; the typed text is added on its keyup.
             e.preventDefault();
-            if (insertable === '1') {
-                me.addItemToNewItems(textBox.value);
-            }
         } else if (e.keyCode === 8 && textBox.value === '') {
             var list = items();
             if (list.length === 0) {
@@ -111,11 +107,19 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
         }
     }
 
+    // By the Enter's keyup, a word chosen in the list has been picked and the textbox emptied.
+    function onKeyUp(e) {
+        if (e.keyCode === 13 && insertable === '1') {
+            me.addItemToNewItems(el(textBoxId).value);
+        }
+    }
+
     // Called on every focus of the textbox; the textbox may be a new one after a re-render.
     me.SetUp = function (textBox) {
         if (!textBox.aCControlReady) {
             textBox.aCControlReady = true;
             textBox.addEventListener('keydown', onKeyDown, false);
+            textBox.addEventListener('keyup', onKeyUp, false);
         }
         el(ulId).className = boxCssClass;
     };

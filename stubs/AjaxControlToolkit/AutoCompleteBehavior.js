@@ -47,7 +47,7 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         list.className = this._listCssClass;
         list.style.cssText = 'display:none; position:absolute; z-index:1000; list-style:none; margin:0; padding:0;';
         document.body.appendChild(list);
-        this._handlers = { input: Function.createDelegate(this, this._onInput), keydown: Function.createDelegate(this, this._onKeyDown), blur: Function.createDelegate(this, this._hide) };
+        this._handlers = { input: Function.createDelegate(this, this._onInput), keydown: Function.createDelegate(this, this._onKeyDown), blur: Function.createDelegate(this, this._onBlur) };
         for (var name in this._handlers) {
             element.addEventListener(name, this._handlers[name], false);
         }
@@ -150,6 +150,13 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         if (wasHidden) {
             this._raise('shown', Sys.EventArgs.Empty);
         }
+    },
+
+    _onBlur: function () {
+        if (this._isOpen()) {
+            this._hide();
+        }
+        window.clearTimeout(this._timer);
     },
 
     // The list is closed, or stays closed: 'hidden' is raised each time.
