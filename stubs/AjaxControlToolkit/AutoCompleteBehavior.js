@@ -255,35 +255,24 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         if (handler) {
             handler(this, args);
         }
-    },
-
-    add_populating: function (handler) { this.get_events().addHandler('populating', handler); },
-    remove_populating: function (handler) { this.get_events().removeHandler('populating', handler); },
-    add_populated: function (handler) { this.get_events().addHandler('populated', handler); },
-    remove_populated: function (handler) { this.get_events().removeHandler('populated', handler); },
-    add_shown: function (handler) { this.get_events().addHandler('shown', handler); },
-    remove_shown: function (handler) { this.get_events().removeHandler('shown', handler); },
-    add_hidden: function (handler) { this.get_events().addHandler('hidden', handler); },
-    remove_hidden: function (handler) { this.get_events().removeHandler('hidden', handler); },
-    add_itemOver: function (handler) { this.get_events().addHandler('itemOver', handler); },
-    remove_itemOver: function (handler) { this.get_events().removeHandler('itemOver', handler); },
-    add_itemOut: function (handler) { this.get_events().addHandler('itemOut', handler); },
-    remove_itemOut: function (handler) { this.get_events().removeHandler('itemOut', handler); },
-    add_itemSelected: function (handler) { this.get_events().addHandler('itemSelected', handler); },
-    remove_itemSelected: function (handler) { this.get_events().removeHandler('itemSelected', handler); }
+    }
 };
 
-(function (names) {
+// The properties' get_/set_ accessors and the events' add_/remove_ ones, which $create calls.
+(function (names, events) {
     var proto = AjaxControlToolkit.AutoCompleteBehavior.prototype;
-    for (var i = 0; i < names.length; i++) {
-        (function (name) {
-            proto['get_' + name] = function () { return this['_' + name]; };
-            proto['set_' + name] = function (value) { this['_' + name] = value; };
-        })(names[i]);
-    }
+    names.forEach(function (name) {
+        proto['get_' + name] = function () { return this['_' + name]; };
+        proto['set_' + name] = function (value) { this['_' + name] = value; };
+    });
+    events.forEach(function (name) {
+        proto['add_' + name] = function (handler) { this.get_events().addHandler(name, handler); };
+        proto['remove_' + name] = function (handler) { this.get_events().removeHandler(name, handler); };
+    });
 })(['servicePath', 'serviceMethod', 'contextKey', 'useContextKey', 'minimumPrefixLength', 'completionInterval',
     'completionSetCount', 'delimiterCharacters', 'enableCaching', 'firstRowSelected', 'showOnlyCurrentWord',
-    'listCssClass', 'itemCssClass', 'highlightedItemCssClass']);
+    'listCssClass', 'itemCssClass', 'highlightedItemCssClass'],
+    ['populating', 'populated', 'shown', 'hidden', 'itemOver', 'itemOut', 'itemSelected']);
 
 AjaxControlToolkit.AutoCompleteBehavior.registerClass('AjaxControlToolkit.AutoCompleteBehavior', Sys.UI.Behavior);
 
