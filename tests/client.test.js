@@ -2,23 +2,20 @@
 // control's hidden buttons and refreshes the page's labels.
 const { test, before, after, beforeEach, afterEach } = require('node:test');
 const assert = require('node:assert');
-const { startSite, openBrowser } = require('./site');
+const { startSite, openPage } = require('./site');
 
 let site;
-let browser;
 let page;
-let errors;
-before(async () => { site = await startSite(); browser = await openBrowser(); });
-after(async () => { await browser.close(); site.stop(); });
+let opened;
+before(async () => { site = await startSite(); });
+after(() => site.stop());
 beforeEach(async () => {
-  page = await browser.newPage();
-  errors = [];
-  page.on('pageerror', (e) => errors.push(e.message));
-  await page.goto(`${site.url}/Default.aspx`);
+  opened = await openPage(`${site.url}/Default.aspx`);
+  page = opened.page;
 });
 afterEach(async () => {
-  assert.deepStrictEqual(errors, []);
-  await page.close();
+  await opened.close();
+  assert.deepStrictEqual(opened.errors, []);
 });
 
 const textBox = '#suggestor1keyWordTextBox';

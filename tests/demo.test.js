@@ -1,7 +1,7 @@
 // The demo site: start, the page, the suggestion service and the Get values postback.
 const { test, before, after } = require('node:test');
 const assert = require('node:assert');
-const { UA, startSite, openBrowser, postBack, textOf } = require('./site');
+const { UA, startSite, openPage, postBack, textOf } = require('./site');
 
 let site;
 before(async () => { site = await startSite(); });
@@ -36,12 +36,8 @@ test('Get values shows the picked ids, the typed words HTML-encoded and the pick
 });
 
 test('in the browser, the textbox shows its watermark and typing two letters lists the matches', async () => {
-  const browser = await openBrowser();
+  const { page, errors, close } = await openPage(`${site.url}/Default.aspx`);
   try {
-    const page = await browser.newPage();
-    const errors = [];
-    page.on('pageerror', (e) => errors.push(e.message));
-    await page.goto(`${site.url}/Default.aspx`);
     const textBox = page.locator('#suggestor1keyWordTextBox');
     assert.strictEqual(await textBox.inputValue(), 'type a name');
     await textBox.click();
@@ -50,6 +46,6 @@ test('in the browser, the textbox shows its watermark and typing two letters lis
     assert.deepStrictEqual(await page.locator('.acc_list li').allTextContents(), ['Keanu Reeves', 'Kevin Spacey']);
     assert.deepStrictEqual(errors, []);
   } finally {
-    await browser.close();
+    await close();
   }
 });

@@ -2,7 +2,7 @@
 // rendering, the values rules on postback, single mode, custom functions, UpdateControl, ResetControl.
 const { test, before, after } = require('node:test');
 const assert = require('node:assert');
-const { UA, startSite, openBrowser, postBack, textOf } = require('./site');
+const { UA, startSite, openPage, postBack, textOf } = require('./site');
 
 let site;
 before(async () => { site = await startSite(); });
@@ -53,12 +53,8 @@ test('the dirty-word filter drops typed words holding a dirty word in any case, 
 });
 
 test('in the browser: single mode replaces, custom functions run, Update and Reset re-render the box', async () => {
-  const browser = await openBrowser();
+  const { page, errors, close } = await openPage(`${site.url}/t/Rules.aspx`);
   try {
-    const page = await browser.newPage();
-    const errors = [];
-    page.on('pageerror', (e) => errors.push(e.message));
-    await page.goto(`${site.url}/t/Rules.aspx`);
     const box = (id) => page.evaluate((ul) => [...document.querySelectorAll(`#${ul} li`)].map((li) => li.textContent.replace(/\s*X\s*$/, '').trim()), `${id}myUl`);
     const pick = async (id, prefix) => {
       await page.click(`#${id}keyWordTextBox`);
@@ -95,6 +91,6 @@ test('in the browser: single mode replaces, custom functions run, Update and Res
     assert.deepStrictEqual(await box('multi'), ['Edward Norton', 'Brad Pitt', 'Keanu Reeves']);
     assert.deepStrictEqual(errors, []);
   } finally {
-    await browser.close();
+    await close();
   }
 });

@@ -39,15 +39,19 @@ async function startSite() {
   throw new Error('the site did not start');
 }
 
-async function openBrowser() {
+// Opens the url in a new Chromium; the page's script errors collect in errors.
+async function openPage(url) {
   const { chromium } = require('playwright-core');
-  return chromium.launch({
+  const browser = await chromium.launch({
     executablePath: '/usr/bin/chromium',
     args: ['--no-sandbox', '--disable-gpu', '--disable-background-networking', '--disable-component-update', '--disable-sync', '--no-first-run'],
   });
+  const page = await browser.newPage();
+  const errors = [];
+  page.on('pageerror', (e) => errors.push(e.message));
+  await page.goto(url);
+  return { page, errors, close: () => browser.close() };
 }
-
-module.exports = { UA, startSite, openBrowser };
 
 // Loads an ASP.NET page and posts its form back with the given fields changed, as a browser would.
 async function postBack(url, fields) {
@@ -67,5 +71,4 @@ function textOf(html, id) {
   return match ? match[1] : null;
 }
 
-module.exports.postBack = postBack;
-module.exports.textOf = textOf;
+module.exports = { UA, startSite, openPage, postBack, textOf };

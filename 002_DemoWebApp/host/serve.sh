@@ -8,7 +8,6 @@ site=$(dirname "$here")
 listen=${1:-127.0.0.1:8080}
 run=$(mktemp -d /tmp/acc-site.XXXXXX)
 sed -e "s|@LISTEN@|$listen|" -e "s|@RUN@|$run|g" -e "s|@ROOT@|$site|" "$here/nginx.conf" > "$run/nginx.conf"
-export MONO_IOMAP=all
 fastcgi-mono-server4 --applications="/:$site${EXTRA_APPS:+,$EXTRA_APPS}" --socket=unix --filename="$run/mono.sock" --nonstop > "$run/mono.log" 2>&1 &
 mono_pid=$!
 trap 'kill $mono_pid ${nginx_pid:-} 2>/dev/null; wait; rm -rf "$run"' EXIT
