@@ -68,6 +68,11 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
         }
     }
 
+    function clear() {
+        el(ulId).innerHTML = '';
+        setEntries([]);
+    }
+
     function afterAdd(text) {
         el(textBoxId).value = '';
         me.HideAddKey();
@@ -121,7 +126,6 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
             textBox.addEventListener('keydown', onKeyDown, false);
             textBox.addEventListener('keyup', onKeyUp, false);
         }
-        el(ulId).className = boxCssClass;
     };
 
     me.ShowImage = function () {
@@ -138,7 +142,7 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
     me.ShowAddKey = function () {
         me.HideImage();
         if (insertable === '1') {
-            el(addPanelId).style.display = el(textBoxId).value.replace(/^\s+|\s+$/g, '') === '' ? 'none' : 'block';
+            el(addPanelId).style.display = el(textBoxId).value.trim() === '' ? 'none' : 'block';
         }
     };
 
@@ -156,19 +160,17 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
     };
 
     me.SetSelectedSingleValue = function (sender, args) {
-        el(ulId).innerHTML = '';
-        setEntries([]);
+        clear();
         me.SetSelectedValue(sender, args);
     };
 
     me.addItemToNewItems = function (text) {
-        text = String(text).replace(/^\s+|\s+$/g, '');
+        text = String(text).trim();
         if (text === '') {
             return;
         }
         if (multiple !== '1') {
-            el(ulId).innerHTML = '';
-            setEntries([]);
+            clear();
         }
         newItemCount++;
         addItem(name + '_new' + newItemCount, text, '?' + text);
@@ -186,7 +188,7 @@ function aCControl(name, textBoxId, valuesId, newValuesId, addPanelId, ulId, box
             list.splice(index, 1);
         }
         setEntries(list);
-        var text = li.textContent.replace(/\s*X\s*$/, '').replace(/^\s+|\s+$/g, '');
+        var text = li.textContent.replace(/\s*X\s*$/, '').trim();
         li.parentNode.removeChild(li);
         callCustom(customOnDeleted, text);
         postBack(postOnDeleted, revPostBackButtonId);

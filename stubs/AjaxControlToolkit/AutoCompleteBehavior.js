@@ -77,7 +77,7 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         for (var i = 0; i < this._delimiterCharacters.length; i++) {
             last = Math.max(last, text.lastIndexOf(this._delimiterCharacters.charAt(i)));
         }
-        return { before: text.substring(0, last + 1), word: text.substring(last + 1).replace(/^\s+|\s+$/g, '') };
+        return { before: text.substring(0, last + 1), word: text.substring(last + 1).trim() };
     },
 
     _onInput: function () {
@@ -193,12 +193,16 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         this._selectedIndex = index;
     },
 
+    _itemArgs: function (li) {
+        var item = this._items[li._index];
+        return new AjaxControlToolkit.AutoCompleteItemEventArgs(li, item.text, item.value);
+    },
+
     _select: function (index) {
-        var item = this._items[index], li = this._list.childNodes[index];
-        var split = this._split();
-        this.get_element().value = split.before + item.text;
+        var args = this._itemArgs(this._list.childNodes[index]);
+        this.get_element().value = this._split().before + args.get_text();
         this._hide();
-        this._raise('itemSelected', new AjaxControlToolkit.AutoCompleteItemEventArgs(li, item.text, item.value));
+        this._raise('itemSelected', args);
     },
 
     _onKeyDown: function (e) {
@@ -239,14 +243,14 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
         var li = this._itemOf(e);
         if (li) {
             this._highlight(li._index);
-            this._raise('itemOver', new AjaxControlToolkit.AutoCompleteItemEventArgs(li, this._items[li._index].text, this._items[li._index].value));
+            this._raise('itemOver', this._itemArgs(li));
         }
     },
 
     _onListMouseOut: function (e) {
         var li = this._itemOf(e);
         if (li) {
-            this._raise('itemOut', new AjaxControlToolkit.AutoCompleteItemEventArgs(li, this._items[li._index].text, this._items[li._index].value));
+            this._raise('itemOut', this._itemArgs(li));
         }
     },
 

@@ -42,7 +42,7 @@ AjaxControlToolkit.TextBoxWatermarkBehavior.prototype = {
         var element = this.get_element();
         if (element.value === '' && this._watermarkText) {
             element.value = this._watermarkText;
-            element.className = (this._className + ' ' + this._watermarkCssClass).replace(/^\s+|\s+$/g, '');
+            element.className = (this._className + ' ' + this._watermarkCssClass).trim();
             this._shown = true;
         }
     },
