@@ -153,10 +153,10 @@ AjaxControlToolkit.AutoCompleteBehavior.prototype = {
     },
 
     _onBlur: function () {
+        window.clearTimeout(this._timer);
         if (this._isOpen()) {
             this._hide();
         }
-        window.clearTimeout(this._timer);
     },
 
     // The list is closed, or stays closed: 'hidden' is raised each time.

@@ -22,15 +22,9 @@ namespace AjaxControlToolkit
     /// </summary>
     public abstract class ToolkitExtender : ExtenderControl
     {
-        private bool _enabled = true;
-
         public string BehaviorID { get; set; }
 
-        public bool Enabled
-        {
-            get { return _enabled; }
-            set { _enabled = value; }
-        }
+        public bool Enabled { get; set; } = true;
 
         protected abstract string ClientType { get; }
 
@@ -80,10 +74,6 @@ namespace AjaxControlToolkit
     /// </summary>
     public class AutoCompleteExtender : ToolkitExtender
     {
-        private int _minimumPrefixLength = 3;
-        private int _completionInterval = 1000;
-        private int _completionSetCount = 10;
-
         public string ServicePath { get; set; }
         public string ServiceMethod { get; set; }
         public string ContextKey { get; set; }
@@ -103,23 +93,9 @@ namespace AjaxControlToolkit
         public string OnClientItemOut { get; set; }
         public string OnClientItemSelected { get; set; }
 
-        public int MinimumPrefixLength
-        {
-            get { return _minimumPrefixLength; }
-            set { _minimumPrefixLength = value; }
-        }
-
-        public int CompletionInterval
-        {
-            get { return _completionInterval; }
-            set { _completionInterval = value; }
-        }
-
-        public int CompletionSetCount
-        {
-            get { return _completionSetCount; }
-            set { _completionSetCount = value; }
-        }
+        public int MinimumPrefixLength { get; set; } = 3;
+        public int CompletionInterval { get; set; } = 1000;
+        public int CompletionSetCount { get; set; } = 10;
 
         /// <summary>Packs an item's display text and value into one string that the behaviour reads back.</summary>
         public static string CreateAutoCompleteItem(string text, string value)
