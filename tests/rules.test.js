@@ -48,8 +48,9 @@ test('ValuesAsInt and ValuesAsLong throw their message for a value that is not a
 });
 
 test('the dirty-word filter drops typed words holding a dirty word in any case, and keeps the rest', async () => {
-  assert.deepStrictEqual(await report('#5#?oh DARN it#?Heckle#?clean#5#', '?filter=1'), { values: '5', strings: '5', ints: '5', longs: '5', added: 'clean', selected: 'clean' });
+  assert.deepStrictEqual(await report('#5#?oh DARN it#?Heckle#?clean#5#', '?filter=1'), { values: '5', strings: '5', ints: '5', longs: '5', added: 'clean', selected: '5' });
   assert.strictEqual((await report('#?oh darn#')).added, 'oh darn');
+  assert.deepStrictEqual(await report('#?oh darn#?heck#', '?filter=1'), { values: '', strings: '', ints: '', longs: '', added: '', selected: '' });
 });
 
 test('in the browser: single mode replaces, custom functions run, Update and Reset re-render the box', async () => {

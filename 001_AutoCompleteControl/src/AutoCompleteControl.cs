@@ -230,7 +230,7 @@ namespace AutoCompleteControl
             set
             {
                 EnsureChildControls();
-                _loadingimageurl = value.Replace("~/", string.Empty);
+                _loadingimageurl = value;
             }
         }
 
@@ -739,9 +739,9 @@ namespace AutoCompleteControl
                 }
 
                 // SelectedItem is taken from the last entry after filtering, so a rejected typed
-                // word is never reported as selected. Replace removes every '?', not only the
-                // leading one.
-                _selecteditem = dataeek.Last().Replace("?", "");
+                // word is never reported as selected, and it is empty when the filter rejected every
+                // entry. Replace removes every '?', not only the leading one.
+                _selecteditem = dataeek.DefaultIfEmpty(string.Empty).Last().Replace("?", "");
 
                 // Typed entries are kept in order and may repeat. Picked values below are
                 // de-duplicated with Distinct.
@@ -769,9 +769,9 @@ namespace AutoCompleteControl
         }
 
         /// <summary>
-        /// Returns every non-'?' entry unchanged, followed by each '?' entry whose text contains no
-        /// dirty word. Matching is a case-insensitive substring test, so a dirty word inside a
-        /// longer word also rejects it.
+        /// Returns, in their posted order, every non-'?' entry unchanged and each '?' entry whose
+        /// text contains no dirty word. Matching is a case-insensitive substring test, so a dirty
+        /// word inside a longer word also rejects it.
         /// </summary>
         private string[] CheckForDirtyWords(IEnumerable<string> arr)
         {
@@ -815,7 +815,7 @@ namespace AutoCompleteControl
                 HaveDirtyWord = true;
             }
 
-            return temparr.ToArray();
+            return arr.Where(temparr.Contains).ToArray();
         }
 
         private void GetAndClearValues()
@@ -904,7 +904,7 @@ namespace AutoCompleteControl
             StringBuilder java = new StringBuilder();
 
             // loading icon
-            string iconUrl = string.IsNullOrEmpty(this.LoadingImageUrl) ? Page.ClientScript.GetWebResourceUrl(this.GetType(), "AutoCompleteControl.suggest_loader.gif") : this.LoadingImageUrl;
+            string iconUrl = string.IsNullOrEmpty(this.LoadingImageUrl) ? Page.ClientScript.GetWebResourceUrl(this.GetType(), "AutoCompleteControl.suggest_loader.gif") : ResolveUrl(this.LoadingImageUrl);
 
             // The argument order must match the aCControl constructor in the embedded script. The
             // client object is named ctrl_<ClientID>, and every handler string set on the
@@ -1051,9 +1051,7 @@ namespace AutoCompleteControl
                 LastUsedWordCount = 0;
                 LastUsedWordList = new List<Word>();
                 liLiteral.Text = string.Empty;
-                // Only the inner exception is passed on, so the original exception is lost when it
-                // has no inner one.
-                throw new Exception("Error in LastUsedWord list process.", e.InnerException);
+                throw new Exception("Error in LastUsedWord list process.", e);
             }
         }
 
@@ -1113,7 +1111,7 @@ namespace AutoCompleteControl
             ItemSelectedEvent(EventArgs.Empty);
             if (keyWordTextBox_TextBoxWatermarkExtender.Enabled)
             {
-                keyWordTextBox_TextBoxWatermarkExtender.Focus();
+                keyWordTextBox.Focus();
             }
         }
 
@@ -1122,7 +1120,7 @@ namespace AutoCompleteControl
             ItemDeletedEvent(EventArgs.Empty);
             if (keyWordTextBox_TextBoxWatermarkExtender.Enabled)
             {
-                keyWordTextBox_TextBoxWatermarkExtender.Focus();
+                keyWordTextBox.Focus();
             }
         }
         #endregion
