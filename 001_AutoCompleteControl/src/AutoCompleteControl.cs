@@ -778,7 +778,8 @@ namespace AutoCompleteControl
             List<string> temparr = new List<string>();
 
             string[] newDataLushQ = (from a in arr where a.StartsWith("?") select a).ToArray();
-            // Except works as a set operation, so duplicate picked values collapse here.
+            // Except works as a set operation, so duplicate picked values collapse here. temparr
+            // only marks which entries pass; the result below keeps arr's order and repeats.
             string[] formerDataGooD = arr.Except(newDataLushQ).ToArray();
 
             temparr.AddRange(formerDataGooD);
