@@ -703,19 +703,19 @@ namespace AutoCompleteControl
             // the suggestions. RemoveEmptyEntries already drops empty pieces, so the Length filter
             // below never removes anything more.
             string[] data = values.Split(new[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
-            string[] dataeek = (from x in data where x.Length != 0 select x).ToArray();
-            if (dataeek.Length != 0)
+            string[] entries = (from x in data where x.Length != 0 select x).ToArray();
+            if (entries.Length != 0)
             {
 
                 // The filter runs only when at least one typed ('?') entry is present. It reads
                 // DirtyWords without a null check, so DirtyWords must be set whenever
                 // EnableDirtyWordFilter is true and a new word arrives.
-                if (dataeek.Count(c => c.StartsWith("?")) != 0 && EnableDirtyWordFilter)
+                if (entries.Count(c => c.StartsWith("?")) != 0 && EnableDirtyWordFilter)
                 {
-                    dataeek = CheckForDirtyWords(dataeek);
+                    entries = CheckForDirtyWords(entries);
                 }
 
-                foreach (string str in dataeek)
+                foreach (string str in entries)
                 {
                     if (str.Length > 0 && !string.IsNullOrEmpty(str))
                     {
@@ -741,7 +741,7 @@ namespace AutoCompleteControl
                 // SelectedItem is taken from the last entry after filtering, so a rejected typed
                 // word is never reported as selected, and it is empty when the filter rejected every
                 // entry. Replace removes every '?', not only the leading one.
-                _selecteditem = dataeek.DefaultIfEmpty(string.Empty).Last().Replace("?", "");
+                _selecteditem = entries.DefaultIfEmpty(string.Empty).Last().Replace("?", "");
 
                 // Typed entries are kept in order and may repeat. Picked values below are
                 // de-duplicated with Distinct.
@@ -775,37 +775,38 @@ namespace AutoCompleteControl
         /// </summary>
         private string[] CheckForDirtyWords(IEnumerable<string> arr)
         {
-            List<string> temparr = new List<string>();
+            List<string> passedEntries = new List<string>();
 
-            string[] newDataLushQ = (from a in arr where a.StartsWith("?") select a).ToArray();
-            // Except works as a set operation, so duplicate picked values collapse here. temparr
-            // only marks which entries pass; the result below keeps arr's order and repeats.
-            string[] formerDataGooD = arr.Except(newDataLushQ).ToArray();
+            string[] typedEntries = (from a in arr where a.StartsWith("?") select a).ToArray();
+            // Except works as a set operation, so duplicate picked values collapse here.
+            // passedEntries only marks which entries pass; the result below keeps arr's order and
+            // repeats.
+            string[] pickedEntries = arr.Except(typedEntries).ToArray();
 
-            temparr.AddRange(formerDataGooD);
+            passedEntries.AddRange(pickedEntries);
 
-            string[] dirtyDataLushQ = DirtyWords.Select(s => s.Text).ToArray();
+            string[] dirtyWordTexts = DirtyWords.Select(s => s.Text).ToArray();
 
             bool checkifitisdirtyword = false;
             string censoredWord;
-            foreach (string dirty in newDataLushQ)
+            foreach (string typed in typedEntries)
             {
                 checkifitisdirtyword = false;
-                censoredWord = dirty;
-                foreach (string data in dirtyDataLushQ)
+                censoredWord = typed;
+                foreach (string dirtyWord in dirtyWordTexts)
                 {
-                    if (dirty.ToLower().Substring(1).Contains(data.ToLower()))
+                    if (typed.ToLower().Substring(1).Contains(dirtyWord.ToLower()))
                     {
                         checkifitisdirtyword = true;
                         // For a dirty word "abcd" this builds "a****d". censoredWord is never
                         // added to the result, though, because the word it belongs to is dropped.
-                        censoredWord = censoredWord.Replace(data.ToLower(), data.Substring(0, 1) + "****" + data.Substring(data.Length - 1, 1));
+                        censoredWord = censoredWord.Replace(dirtyWord.ToLower(), dirtyWord.Substring(0, 1) + "****" + dirtyWord.Substring(dirtyWord.Length - 1, 1));
                     }
                 }
 
                 if (checkifitisdirtyword == false)
                 {
-                    temparr.Add(censoredWord);
+                    passedEntries.Add(censoredWord);
                 }
             }
 
@@ -816,7 +817,7 @@ namespace AutoCompleteControl
                 HaveDirtyWord = true;
             }
 
-            return arr.Where(temparr.Contains).ToArray();
+            return arr.Where(passedEntries.Contains).ToArray();
         }
 
         private void GetAndClearValues()
