@@ -1,4 +1,4 @@
-// Starts the built demo site (002_DemoWebApp/host/serve.sh) on a free loopback port for the tests,
+// Starts the built demo site (DemoWebApp/host/serve.sh) on a free loopback port for the tests,
 // with the test page tests/site beside it at /t/, and opens Debian's Chromium through playwright-core.
 const { spawn } = require('node:child_process');
 const fs = require('node:fs');
@@ -20,7 +20,7 @@ function freePort() {
 
 async function startSite() {
   const port = await freePort();
-  const demo = path.join(__dirname, '..', '002_DemoWebApp');
+  const demo = path.join(__dirname, '..', 'DemoWebApp');
   const tests = path.join(__dirname, 'site');
   fs.cpSync(path.join(demo, 'bin'), path.join(tests, 'bin'), { recursive: true });
   const child = spawn('bash', [path.join(demo, 'host', 'serve.sh'), `127.0.0.1:${port}`], {
